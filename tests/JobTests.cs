@@ -56,10 +56,8 @@ public class JobTests {
 	public void Drive() {
 		Level.Touch("Gas Pad");
 		Level.Run(2);
-		foreach (WheelCollider wheel in Wheels()) {
-			Assert.Equal(car.maxTorque * Level.Step, wheel.motorTorque);
-			Assert.Equal(0, wheel.brakeTorque);
-		}
+		Assert.All(Wheels(), w => Assert.Equal(car.maxTorque * Level.Step, w.motorTorque));
+		Assert.All(Wheels(), w => Assert.Equal(0, w.brakeTorque));
 	}
 
 	[Fact]
