@@ -12,7 +12,7 @@ public static class Level {
 		Application.levelCount = 4;
 		Application.LoadLevel(2);
 
-		GameObject gameObject = Make("game", "game", new Vector3(0, 0, 0));
+		GameObject gameObject = Make("game", "game", Vector3.zero);
 		game gameScript = gameObject.AddComponent<game>();
 		gameScript.timeLeft = 120;
 		gameScript.timerDelay = 1;

@@ -96,7 +96,7 @@ namespace UnityEngine {
 			float best = float.MaxValue;
 			foreach (GameObject g in Engine.scene)
 				foreach (Component c in g.components) {
-					if (!(c is Collider col) || c is WheelCollider || !col) continue;
+					if (!(c is Collider col) || c is WheelCollider) continue;
 					float enter = float.MinValue, exit = float.MaxValue;
 					for (int i = 0; i < 3; i++) {
 						if (d[i] == 0) {
