@@ -40,6 +40,9 @@ public class JobTests {
 		Level.Run(1);
 	}
 
+	// Standing in for the physics: the truck's and the trailer's sensors come to rest in their spots.
+	static void SensorsIntoSpots() { Level.Shift(new Vector3(0, 0, 30), "carsensor", "sensor"); }
+
 	static void Click(float x, float y) {
 		Input.click = new Vector2(x, y);
 		Level.Run(1);
@@ -169,7 +172,7 @@ public class JobTests {
 		Load(garages);
 		Assert.Contains("cnpark", GUI.drawn);
 		Assert.Contains("tnpark", GUI.drawn);
-		Level.Shift(new Vector3(0, 0, 30), "carsensor", "sensor");
+		SensorsIntoSpots();
 		Level.Run(1);
 		Assert.True(g.carParked);
 		Assert.True(g.trailerParked);
@@ -181,7 +184,7 @@ public class JobTests {
 	[Fact]
 	public void LevelClearBrakesThenLoadsSceneOne() {
 		PlayerPrefs.SetInt("SiradakiLevel", 0);
-		Level.Shift(new Vector3(0, 0, 30), "carsensor", "sensor");
+		SensorsIntoSpots();
 		Level.Run(2);
 		Assert.Contains("clear", GUI.drawn);
 		car.rigidbody.velocity = new Vector3(0, 0, 2);
@@ -195,9 +198,7 @@ public class JobTests {
 	public void HelpKeyTogglesAndRestartKeyReloads() {
 		Key(KeyCode.F1);
 		Assert.True((bool)typeof(game).GetField("help", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(g));
-		Input.SetKey(KeyCode.R, true);
-		Level.Run(1);
-		Input.SetKey(KeyCode.R, false);
+		Key(KeyCode.R);
 		Assert.Empty(Engine.scene);
 		Assert.Equal(2, Application.loadedLevel);
 	}
@@ -238,9 +239,7 @@ public class JobTests {
 		Assert.Equal(Color.red, look.material.color);
 		button.OnMouseExit();
 		Assert.Equal(Color.white, look.material.color);
-		Input.SetKey(KeyCode.Escape, true);
-		Level.Run(1);
-		Input.SetKey(KeyCode.Escape, false);
+		Key(KeyCode.Escape);
 		Assert.False(Application.isPlaying);
 		Application.isPlaying = true;
 		button.isQuit = true;
@@ -298,12 +297,12 @@ public class JobTests {
 	public void PendingRestartWinsAndLastSceneLoadsNothing() {
 		PlayerPrefs.SetInt("SiradakiLevel", 0);
 		car.OnCollisionEnter(With("cone"));
-		Level.Shift(new Vector3(0, 0, 30), "carsensor", "sensor");
+		SensorsIntoSpots();
 		LoadsAfterDelay(2);
 		Assert.Equal(0, PlayerPrefs.GetInt("SiradakiLevel"));
 		Load(false);
 		Application.loadedLevel = 3;
-		Level.Shift(new Vector3(0, 0, 30), "carsensor", "sensor");
+		SensorsIntoSpots();
 		Level.Run(60);
 		Assert.Contains("clear", GUI.drawn);
 		Assert.Equal(3, Application.loadedLevel);
@@ -325,7 +324,7 @@ public class JobTests {
 	[InlineData(true)]
 	public void ParkingNeedsEverySensorInsideAndUnderHalfKmh(bool garages) {
 		Load(garages);
-		Level.Shift(new Vector3(0, 0, 30), "carsensor", "sensor");
+		SensorsIntoSpots();
 		car.rigidbody.velocity = new Vector3(0, 0, 0.15f);
 		GameObject.FindGameObjectWithTag("trailer").rigidbody.velocity = new Vector3(0, 0, 0.15f);
 		Level.Run(1);
