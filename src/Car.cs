@@ -77,8 +77,8 @@ public class Car : MonoBehaviour {
 		// the end-of-level sequence.
 		if(joyBrake.tapCount>0||clear==r){
 			// carSpeed is an int, so this test just means "not zero". Below 0.2 m/s it truncates
-			// to 0.
-			if(carSpeed > 0.01f || carSpeed < -0.01f){
+			// to 0. Once cleared, the truck keeps braking at a stop instead of reversing.
+			if(carSpeed > 0.01f || carSpeed < -0.01f || clear==r){
 				//set the brake torque for each wheel
 				backLeft.brakeTorque = brakeTorque;
 				backRight.brakeTorque = brakeTorque;

@@ -185,8 +185,9 @@ public class JobTests {
 	public void LevelClearBrakesThenLoadsSceneOne() {
 		PlayerPrefs.SetInt("SiradakiLevel", 0);
 		SensorsIntoSpots();
-		Level.Run(2);
+		Level.Run(3);
 		Assert.Contains("clear", GUI.drawn);
+		Assert.All(Wheels(), w => Assert.Equal(0, w.motorTorque));
 		car.rigidbody.velocity = new Vector3(0, 0, 2);
 		Level.Run(1);
 		Assert.All(Wheels(), w => Assert.Equal(car.brakeTorque, w.brakeTorque));
