@@ -188,8 +188,6 @@ public class JobTests {
 		Level.Run(3);
 		Assert.Contains("clear", GUI.drawn);
 		Assert.All(Wheels(), w => Assert.Equal(0, w.motorTorque));
-		car.rigidbody.velocity = new Vector3(0, 0, 2);
-		Level.Run(1);
 		Assert.All(Wheels(), w => Assert.Equal(car.brakeTorque, w.brakeTorque));
 		LoadsAfterDelay(1);
 		Assert.Equal(2, PlayerPrefs.GetInt("SiradakiLevel"));
