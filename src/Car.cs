@@ -63,9 +63,6 @@ public class Car : MonoBehaviour {
 	// we're using fixedupdate to tune into Unity's physics engine
 	
 	public void FixedUpdate(){
-		bool r;
-		r = true;
-		
 		// The speed is only sampled while the brake is released, so during braking carSpeed keeps
 		// the value from before the press. For example, 4 m/s gives 20.
 		if(joyBrake.tapCount == 0){
@@ -75,10 +72,10 @@ public class Car : MonoBehaviour {
 		
 		// The brake also applies once the level is cleared, which brings the truck to a stop for
 		// the end-of-level sequence.
-		if(joyBrake.tapCount>0||clear==r){
+		if(joyBrake.tapCount>0||clear){
 			// carSpeed is an int, so this test just means "not zero". Below 0.2 m/s it truncates
 			// to 0. Once cleared, the truck keeps braking at a stop instead of reversing.
-			if(carSpeed > 0.01f || carSpeed < -0.01f || clear==r){
+			if(carSpeed > 0.01f || carSpeed < -0.01f || clear){
 				//set the brake torque for each wheel
 				backLeft.brakeTorque = brakeTorque;
 				backRight.brakeTorque = brakeTorque;

@@ -25,10 +25,8 @@ public class PauseMenu : MonoBehaviour{
 	
 	//listen for a key press, determine whether the pause has been enabled or disables and do the right thing and reset everything
 	public void Update(){
-		bool t = true;
-		
 		if(Input.GetKeyDown("escape")){
-			if (pauseEnabled==t) {
+			if (pauseEnabled) {
 				pauseEnabled=false;
 				// Physics, timers and the game countdown all stop while timeScale is 0, so nothing
 				// advances during pause.
@@ -45,15 +43,13 @@ public class PauseMenu : MonoBehaviour{
 	
 	//gui button
 	public void OnGUI(){
-		// Every button is drawn only while paused.
-		bool t = true;
-		
 		//make use of the assigned custom font
 		GUI.skin.box.font = pauseMenuFont;
 		GUI.skin.button.font = pauseMenuFont;
 		GUI.skin.button.fontSize = fontSize;
 		
-		if (pauseEnabled==t){
+		// Every button is drawn only while paused.
+		if (pauseEnabled){
 		// The box sits under the "Main Menu" button's rect, so only its frame shows.
 		GUI.Box(new Rect(Screen.width/2-200,Screen.height/2-120,450,60), "Pause Menu");
 		
@@ -76,7 +72,7 @@ public class PauseMenu : MonoBehaviour{
 		}
 		
 		//levels
-		if(showGraphicsDropDown==t){
+		if(showGraphicsDropDown){
 			
 			// The quality list opens to the right of the main buttons, in steps of 50 pixels.
 			if(GUI.Button(new Rect(Screen.width/2+150,Screen.height/2,450,50),"Fastest"))

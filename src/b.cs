@@ -17,8 +17,7 @@ public class b : MonoBehaviour
     }
     public void OnMouseUp()
     {
-		bool q = true;
-        if (isQuit == q)
+        if (isQuit)
             Application.Quit();
         else
            Application.LoadLevel(1);

@@ -71,9 +71,6 @@ public class game : MonoBehaviour {
 	
 	public void Update()
 	{
-		bool x;
-		x = true;
-		
 		// Computed before the countdown, so the display lags one frame behind. For example, 125.7
 		// s gives 2:05.
 		min = (int)(timeLeft/60);
@@ -102,12 +99,12 @@ public class game : MonoBehaviour {
 		// The level completes only when every required part is parked at the same time. NextLevel
 		// is called every frame while that holds.
 		if(isTrailer){
-			if((carParked==x)&&(trailerParked==x)){
+			if(carParked&&trailerParked){
 				NextLevel();
 			}
 		}
 		else{
-			if(carParked==x){
+			if(carParked){
 				NextLevel();
 			}
 		}
