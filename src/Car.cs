@@ -160,11 +160,11 @@ public class Car : MonoBehaviour {
 			if(!connectPhase){
 				GameObject guide;
 				guide = GameObject.FindGameObjectWithTag("guide");
-				GameObject garageGargne;
-				garageGargne = GameObject.FindGameObjectWithTag("hook");
+				GameObject hook;
+				hook = GameObject.FindGameObjectWithTag("hook");
 				
 				float dist;
-				dist = (Vector3.Distance(guide.transform.position, garageGargne.transform.position));
+				dist = Vector3.Distance(guide.transform.position, hook.transform.position);
 				// The guide and hook must be within 0.3 units. A kinematic guide means the trailer
 				// is already attached, so the same press detaches it.
 				if(dist<0.3f){

@@ -18,20 +18,20 @@ public class CarParkingSpot : MonoBehaviour {
 	public void Update ()
 	{
 		int i = 0;
-		Bounds plusesBounds;
+		Bounds spotBounds;
 		float carSpeed;
 		
 		GameObject car;
 		car = GameObject.FindGameObjectWithTag("car");
 		
 		if(car){
-			plusesBounds = gameObject.collider.bounds;
+			spotBounds = gameObject.collider.bounds;
 
 			GameObject[] sensors;
 			sensors = GameObject.FindGameObjectsWithTag("carsensor");
 			foreach (GameObject sensor in sensors)
 			{
-				if (plusesBounds.Contains(sensor.transform.position))
+				if (spotBounds.Contains(sensor.transform.position))
 				i++;
 			}
 			

@@ -23,24 +23,24 @@ public class Garage : MonoBehaviour {
 	public void Update() {
 		
 		int i = 0;
-		Bounds plusesBounds;
+		Bounds carSpotBounds;
 		float carSpeed;
 		
 		int j = 0;
-		Bounds plusBounds;
+		Bounds trailerSpotBounds;
 		float trailerSpeed;
 		
 		if(parkCar){
 			GameObject car;
 			car = GameObject.FindGameObjectWithTag("car");
 			if(car){
-				plusesBounds = gameObject.collider.bounds;
+				carSpotBounds = gameObject.collider.bounds;
 
-				GameObject[] sensors;
-				sensors = GameObject.FindGameObjectsWithTag("carsensor");
-				foreach (GameObject sensor in sensors)
+				GameObject[] carSensors;
+				carSensors = GameObject.FindGameObjectsWithTag("carsensor");
+				foreach (GameObject carSensor in carSensors)
 				{
-					if (plusesBounds.Contains(sensor.transform.position))
+					if (carSpotBounds.Contains(carSensor.transform.position))
 					i++;
 				}
 				
@@ -66,13 +66,13 @@ public class Garage : MonoBehaviour {
 			trailer = GameObject.FindGameObjectWithTag("trailer");
 			if(trailer){
 
-				plusBounds = gameObject.collider.bounds;
+				trailerSpotBounds = gameObject.collider.bounds;
 
-				GameObject[] sensors2;
-				sensors2 = GameObject.FindGameObjectsWithTag("sensor");
-				foreach (GameObject sensor2 in sensors2)
+				GameObject[] trailerSensors;
+				trailerSensors = GameObject.FindGameObjectsWithTag("sensor");
+				foreach (GameObject trailerSensor in trailerSensors)
 				{
-					if (plusBounds.Contains(sensor2.transform.position))
+					if (trailerSpotBounds.Contains(trailerSensor.transform.position))
 					j++;
 				}
 				

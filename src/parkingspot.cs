@@ -17,20 +17,20 @@ public class parkingspot : MonoBehaviour {
 	public void Update ()
 	{
 		int i = 0;
-		Bounds plusesBounds;
-		float carSpeed;
+		Bounds spotBounds;
+		float trailerSpeed;
 		
 		GameObject trailer;
 		trailer = GameObject.FindGameObjectWithTag("trailer");
 				
 		if(trailer){
-			plusesBounds = gameObject.collider.bounds;
+			spotBounds = gameObject.collider.bounds;
 
 			GameObject[] sensors;
 			sensors = GameObject.FindGameObjectsWithTag("sensor");
 			foreach (GameObject sensor in sensors)
 			{
-				if (plusesBounds.Contains(sensor.transform.position))
+				if (spotBounds.Contains(sensor.transform.position))
 				i++;
 			}
 			
@@ -38,8 +38,8 @@ public class parkingspot : MonoBehaviour {
 			
 			if(i>=5){
 				// Converts m/s to km/h. The trailer counts as stopped below 0.5 km/h.
-				carSpeed = trailer.rigidbody.velocity.magnitude * 3.6f;
-				if(carSpeed<0.5f){
+				trailerSpeed = trailer.rigidbody.velocity.magnitude * 3.6f;
+				if(trailerSpeed<0.5f){
 					gameScript.trailerParked = true;
 				}
 				else{
