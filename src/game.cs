@@ -14,7 +14,9 @@ public class game : MonoBehaviour {
 	float timer;
 	public float timerDelay;
 	
-	bool runTimer;
+	// The timer runs from scene load. Any failure or success stops it, so only the first outcome
+	// decides the result.
+	bool runTimer = true;
 	
 	public float timeLeft;
 	int min;
@@ -25,14 +27,6 @@ public class game : MonoBehaviour {
 	bool outOfTime;
 	bool crashed;
 	bool cargoLost;
-	
-	/// <summary>
-	/// The timer runs from scene load. Any failure or success stops it, so only the first outcome
-	/// decides the result.
-	/// </summary>
-	public game (){
-		runTimer = true;
-	}
 	
 	GameObject trailerObject;
 	
